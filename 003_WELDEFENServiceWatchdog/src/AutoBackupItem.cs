@@ -64,7 +64,9 @@ namespace WELDEFEN.Service.Watchdog
                 return;
             }
 
-            List<FileInfo> filelist = Directory.GetFiles(this.Location, "*.zip").Select((Func<string, FileInfo>)(x => new FileInfo(x))).ToList<FileInfo>();
+            // Backups are written beside the folder as Location_yyyyMMdd_HHmmss.zip, so they are
+            // looked for there.
+            List<FileInfo> filelist = Directory.GetFiles(Path.GetDirectoryName(Path.GetFullPath(this.Location)), Path.GetFileName(this.Location) + "_*.zip").Select((Func<string, FileInfo>)(x => new FileInfo(x))).ToList<FileInfo>();
             if (filelist.Count > 0)
             {
                 // Sorts newest first by creation time, so index 0 is the latest archive.
@@ -76,8 +78,6 @@ namespace WELDEFEN.Service.Watchdog
                 }
             }
 
-            // The archive is written beside the folder, not inside it, so the scan above only sees
-            // zip files stored inside Location.
             Utils.BackupFolder(this.Location, this.Location + "_" + DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".zip");
         }
     }
