@@ -360,7 +360,7 @@ namespace WELDEFEN.App.ValleNor
                     // A null node from a failed lookup goes straight to Scanner.Read.
                     this.Scanner.Read(this.GetScannerJsonNode());
                     Debug("Optimizing camera bandwidth...");
-                    Utils.OptimizeBandwidth(new CameraDevice[] { Scanner.Camera }, 9000, 10);
+                    LotusAPI.HW.Utils.OptimizeBandwidth(new CameraDevice[] { Scanner.Camera }, 9000, 10);
                     this.Info("Scanner connected!");
                     // Models are re-initialized because the scanner instance or its settings have
                     // changed.
@@ -404,7 +404,7 @@ namespace WELDEFEN.App.ValleNor
                 Debug("Optimizing camera bandwidth...");
                 // Same bandwidth arguments as after a manual connect, so both connection paths
                 // configure the camera identically.
-                Utils.OptimizeBandwidth(new CameraDevice[] { cam }, 9000, 10);
+                LotusAPI.HW.Utils.OptimizeBandwidth(new CameraDevice[] { cam }, 9000, 10);
 
                 this.Info("Scanner connected!");
             }

@@ -474,7 +474,7 @@ namespace WELDEFEN.App.ValleNor
             this.btSETTINGS.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btSETTINGS.Font = new System.Drawing.Font("Segoe UI", 12F);
             this.btSETTINGS.ForeColor = System.Drawing.Color.FromArgb(145, 161, 161);
-            this.btSETTINGS.Image = global::WELDEFEN.App.ValleNor.Properties.Resources.setting_24;
+            this.btSETTINGS.Image = global::WELDEFEN.App.PositionQC3D.Properties.Resources.setting_24;
             this.btSETTINGS.Location = new System.Drawing.Point(384, 0);
             this.btSETTINGS.MouseDownBackColor = System.Drawing.Color.FromArgb(0, 22, 33);
             this.btSETTINGS.MouseOverBackColor = System.Drawing.Color.FromArgb(0, 55, 66);
@@ -504,7 +504,7 @@ namespace WELDEFEN.App.ValleNor
             this.btLOG.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btLOG.Font = new System.Drawing.Font("Segoe UI", 12F);
             this.btLOG.ForeColor = System.Drawing.Color.FromArgb(145, 161, 161);
-            this.btLOG.Image = global::WELDEFEN.App.ValleNor.Properties.Resources.log_24;
+            this.btLOG.Image = global::WELDEFEN.App.PositionQC3D.Properties.Resources.log_24;
             this.btLOG.Location = new System.Drawing.Point(320, 0);
             this.btLOG.MouseDownBackColor = System.Drawing.Color.FromArgb(0, 22, 33);
             this.btLOG.MouseOverBackColor = System.Drawing.Color.FromArgb(0, 55, 66);
@@ -535,7 +535,7 @@ namespace WELDEFEN.App.ValleNor
             this.lblAutoManual.ForeColorChecked = System.Drawing.Color.FromArgb(0, 33, 44);
             this.lblAutoManual.ForeColorMouseDown = System.Drawing.Color.FromArgb(145, 161, 161);
             this.lblAutoManual.ForeColorMouseOver = System.Drawing.Color.FromArgb(239, 231, 212);
-            this.lblAutoManual.Icon = global::WELDEFEN.App.ValleNor.Properties.Resources.manual_24;
+            this.lblAutoManual.Icon = global::WELDEFEN.App.PositionQC3D.Properties.Resources.manual_24;
             this.lblAutoManual.IconPortion = 0.3F;
             this.lblAutoManual.IconSize = 24;
             this.lblAutoManual.IconVisible = true;
@@ -576,7 +576,7 @@ namespace WELDEFEN.App.ValleNor
             this.btDashboard.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btDashboard.Font = new System.Drawing.Font("Segoe UI", 12F);
             this.btDashboard.ForeColor = System.Drawing.Color.FromArgb(145, 161, 161);
-            this.btDashboard.Image = global::WELDEFEN.App.ValleNor.Properties.Resources.pie_24;
+            this.btDashboard.Image = global::WELDEFEN.App.PositionQC3D.Properties.Resources.pie_24;
             this.btDashboard.Location = new System.Drawing.Point(256, 0);
             this.btDashboard.MouseDownBackColor = System.Drawing.Color.FromArgb(0, 22, 33);
             this.btDashboard.MouseOverBackColor = System.Drawing.Color.FromArgb(0, 55, 66);
@@ -605,7 +605,7 @@ namespace WELDEFEN.App.ValleNor
             this.btSTAT.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btSTAT.Font = new System.Drawing.Font("Segoe UI", 12F);
             this.btSTAT.ForeColor = System.Drawing.Color.FromArgb(145, 161, 161);
-            this.btSTAT.Image = global::WELDEFEN.App.ValleNor.Properties.Resources.cpk3_24;
+            this.btSTAT.Image = global::WELDEFEN.App.PositionQC3D.Properties.Resources.cpk3_24;
             this.btSTAT.Location = new System.Drawing.Point(192, 0);
             this.btSTAT.MouseDownBackColor = System.Drawing.Color.FromArgb(0, 22, 33);
             this.btSTAT.MouseOverBackColor = System.Drawing.Color.FromArgb(0, 55, 66);
@@ -660,7 +660,7 @@ namespace WELDEFEN.App.ValleNor
             this.btDatabase.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btDatabase.Font = new System.Drawing.Font("Segoe UI", 12F);
             this.btDatabase.ForeColor = System.Drawing.Color.FromArgb(145, 161, 161);
-            this.btDatabase.Image = global::WELDEFEN.App.ValleNor.Properties.Resources.db_24;
+            this.btDatabase.Image = global::WELDEFEN.App.PositionQC3D.Properties.Resources.db_24;
             this.btDatabase.Location = new System.Drawing.Point(128, 0);
             this.btDatabase.MouseDownBackColor = System.Drawing.Color.FromArgb(0, 22, 33);
             this.btDatabase.MouseOverBackColor = System.Drawing.Color.FromArgb(0, 55, 66);
@@ -690,7 +690,7 @@ namespace WELDEFEN.App.ValleNor
             this.btHOME.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btHOME.Font = new System.Drawing.Font("Segoe UI", 12F);
             this.btHOME.ForeColor = System.Drawing.Color.FromArgb(145, 161, 161);
-            this.btHOME.Image = global::WELDEFEN.App.ValleNor.Properties.Resources.home_24;
+            this.btHOME.Image = global::WELDEFEN.App.PositionQC3D.Properties.Resources.home_24;
             this.btHOME.Location = new System.Drawing.Point(64, 0);
             this.btHOME.MouseDownBackColor = System.Drawing.Color.FromArgb(0, 22, 33);
             this.btHOME.MouseOverBackColor = System.Drawing.Color.FromArgb(0, 55, 66);
@@ -707,7 +707,7 @@ namespace WELDEFEN.App.ValleNor
             // 
             this.pictureBox1.BackColor = System.Drawing.Color.FromArgb(239, 231, 212);
             this.pictureBox1.Dock = System.Windows.Forms.DockStyle.Left;
-            this.pictureBox1.Image = global::WELDEFEN.App.ValleNor.Properties.Resources.weldefen_x0;
+            this.pictureBox1.Image = global::WELDEFEN.App.PositionQC3D.Properties.Resources.weldefen_x0;
             this.pictureBox1.Location = new System.Drawing.Point(0, 0);
             this.pictureBox1.Name = "pictureBox1";
             this.pictureBox1.Size = new System.Drawing.Size(64, 32);

@@ -9,7 +9,7 @@ using LotusAPI.Controls;
 using LotusAPI.Data;
 using LotusAPI.Dialogs;
 using LotusAPI.Utils;
-using WELDEFEN.App.ValleNor.Properties;
+using WELDEFEN.App.PositionQC3D.Properties;
 using WELDEFEN.App.ValleNor.UI;
 
 namespace WELDEFEN.App.ValleNor

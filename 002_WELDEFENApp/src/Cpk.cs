@@ -17,7 +17,6 @@ using Abeo.Controls;
 
 using static LotusAPI.Logger;
 using static LotusAPI.DialogUtils;
-using static WELDEFEN.App.PositionQC3D.Config;
 using static WELDEFEN.App.PositionQC3D.Global;
 
 

@@ -187,7 +187,7 @@ namespace WELDEFEN.App.PositionQC3D
             }
         }
 
-        static void SaveModels()
+        public static void SaveModels()
         {
             try
             {
@@ -261,8 +261,8 @@ namespace WELDEFEN.App.PositionQC3D
             {
                 Logger.Info("Initializing DotPin machine...");
                 DotPin.Setting.Serializer = new JsonSerializer(DotPinSettingFile);
-                // The exception is thrown when Connect returns true.
-                if (DotPin.Connect()) throw new Exception("Failed!");
+                // The exception is thrown when Connect returns false.
+                if (!DotPin.Connect()) throw new Exception("Failed!");
             }
             catch (Exception e)
             {

@@ -1,0 +1,1 @@
+namespace RobotSim { static class Program { static void Main() { } } }
