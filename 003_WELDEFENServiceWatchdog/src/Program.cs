@@ -40,7 +40,7 @@ namespace WELDEFEN.Service.Watchdog
             {
                 // Mono names a process that it started itself by its full path, so names are
                 // compared without folder and extension.
-                if (!string.IsNullOrEmpty(Env.StartupAppName) && !Process.GetProcesses().Any(x => Path.GetFileNameWithoutExtension(x.ProcessName) == Env.StartupAppName))
+                if (!string.IsNullOrEmpty(Env.StartupAppName) && !Process.GetProcesses().Any(IsStartupApp))
                 {
                     Console.WriteLine($"{DateTime.Now:yyyy-MM-dd HH:mm:ss} Starting {Env.StartupAppLocation}");
                     Process.Start(Env.StartupAppLocation);
@@ -48,6 +48,19 @@ namespace WELDEFEN.Service.Watchdog
             });
             cleanItems.ForEach(x => Run(x.Clean));
             backupItems.ForEach(x => Run(x.Backup));
+        }
+
+        private static bool IsStartupApp(Process process)
+        {
+            try
+            {
+                return Path.GetFileNameWithoutExtension(process.ProcessName) == Env.StartupAppName;
+            }
+            catch (Exception)
+            {
+                // The process ended while the list was read.
+                return false;
+            }
         }
 
         private static void Run(Action action)
