@@ -173,12 +173,15 @@ namespace LotusAPI.Data
     /// <summary>A SQLite file; every statement opens its own connection, so threads may share it.</summary>
     public class SqliteDatabase
     {
-        readonly string _file;
-        public SqliteDatabase(string file) { _file = Path.GetFullPath(file); }
+        readonly string _path;
+        public SqliteDatabase(string file) { _path = file; }
+
+        /// <summary>A relative path is taken from the working folder when the file is used.</summary>
+        string FilePath => Path.GetFullPath(_path);
 
         internal SqliteConnection Open()
         {
-            var con = new SqliteConnection($"Data Source={_file};Version=3;");
+            var con = new SqliteConnection($"Data Source={FilePath};Version=3;");
             con.Open();
             return con;
         }
@@ -188,12 +191,12 @@ namespace LotusAPI.Data
         {
             try
             {
-                Directory.CreateDirectory(Path.GetDirectoryName(_file));
+                Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
                 using (Open()) { }
-                Logger.Info($"Database connected [{_file}]");
+                Logger.Info($"Database connected [{FilePath}]");
                 return true;
             }
-            catch (Exception e) { Logger.Error($"Database [{_file}]: {e.Message}"); }
+            catch (Exception e) { Logger.Error($"Database [{FilePath}]: {e.Message}"); }
             return false;
         }
 
