@@ -190,7 +190,7 @@ namespace LotusAPI.HW.PLC
     {
         public class MelsecSetting : Settings.SettingObject
         {
-            public Settings.Property_<string> IP { get; } = new Settings.Property_<string>("192.168.3.250", "CONNECTION");
+            public Settings.Property_<string> IP { get; } = new Settings.Property_<string>("127.0.0.1", "CONNECTION");
             public Settings.Property_<int> Port { get; } = new Settings.Property_<int>(5000, "CONNECTION");
             public Settings.Property_<List<IPLC.MemoryBlock>> MemoryBlocks { get; } = new Settings.Property_<List<IPLC.MemoryBlock>>(new List<IPLC.MemoryBlock>(), "MEMORY");
             public Settings.Property_<PinMap> PinMap { get; } = new Settings.Property_<PinMap>(new PinMap(), "MEMORY");
@@ -211,7 +211,7 @@ namespace LotusAPI.HW.PLC
         public void Invalidate()
         {
             IsConnected = true;
-            Logger.Info($"PLC [{_name}] connected to {_setting.IP.Value}:{_setting.Port.Value} (stand-in: the PLC is kept in memory).");
+            Logger.Info($"PLC [{_name}] ready for {_setting.IP.Value}:{_setting.Port.Value} (stand-in: no PLC is reached, its memory is kept here).");
         }
     }
 }

@@ -266,23 +266,31 @@ namespace WELDEFEN.App.PositionQC3D
             // 
             this.cbCarType.Dock = System.Windows.Forms.DockStyle.Top;
             this.cbCarType.Name = "cbCarType";
+            this.cbCarType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbCarType.TabIndex = 0;
             // 
             // cbPoint
             // 
             this.cbPoint.Dock = System.Windows.Forms.DockStyle.Top;
             this.cbPoint.Name = "cbPoint";
+            this.cbPoint.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbPoint.TabIndex = 1;
             this.cbPoint.Items.AddRange(new object[] { "A", "B" });
             // 
             // cbParameter
             // 
             this.cbParameter.Dock = System.Windows.Forms.DockStyle.Top;
             this.cbParameter.Name = "cbParameter";
+            this.cbParameter.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbParameter.TabIndex = 2;
             this.cbParameter.Items.AddRange(new object[] { "X", "Y", "Z", "Z0", "Z1", "Z2", "Z3" });
             // 
             // cbUnit
             // 
             this.cbUnit.Dock = System.Windows.Forms.DockStyle.Top;
             this.cbUnit.Name = "cbUnit";
+            this.cbUnit.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbUnit.TabIndex = 4;
             this.cbUnit.Items.AddRange(new object[] { "days", "samples" });
             // 
             // nudSampleCount
@@ -290,12 +298,14 @@ namespace WELDEFEN.App.PositionQC3D
             this.nudSampleCount.Dock = System.Windows.Forms.DockStyle.Top;
             this.nudSampleCount.Maximum = new decimal(new int[] { 100000, 0, 0, 0 });
             this.nudSampleCount.Name = "nudSampleCount";
+            this.nudSampleCount.TabIndex = 3;
             this.nudSampleCount.Value = new decimal(new int[] { 30, 0, 0, 0 });
             // 
             // btCalc
             // 
             this.btCalc.Dock = System.Windows.Forms.DockStyle.Top;
             this.btCalc.Name = "btCalc";
+            this.btCalc.TabIndex = 5;
             this.btCalc.Size = new System.Drawing.Size(200, 40);
             this.btCalc.Text = "Cpk";
             this.btCalc.Click += new System.EventHandler(this.btCalc_Click);
