@@ -141,7 +141,9 @@ namespace LotusAPI.Controls
                 // Lets pending paints (of a page just switched to) reach the screen first.
                 control.Refresh();
                 Application.DoEvents();
-                using (var g = Graphics.FromImage(bmp)) g.CopyFromScreen(r.Location, Point.Empty, bmp.Size);
+                // A screen of another depth than the bitmap (Xvfb's default of 8 bits) can't be copied.
+                try { using (var g = Graphics.FromImage(bmp)) g.CopyFromScreen(r.Location, Point.Empty, bmp.Size); }
+                catch (Exception) { control.DrawToBitmap(bmp, new Rectangle(Point.Empty, bmp.Size)); }
             }
             return bmp;
         }

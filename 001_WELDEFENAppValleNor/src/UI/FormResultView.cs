@@ -30,6 +30,7 @@ namespace WELDEFEN.App.ValleNor.UI
                     using (var image = Image.FromFile(dir + "/screenshot.png")) pictureBox.Image = new Bitmap(image);
                 tbResult.Text = string.Join(Environment.NewLine, Directory.GetFiles(dir, "result_*.json").OrderBy(x => x)
                     .Select(x => Path.GetFileName(x) + Environment.NewLine + File.ReadAllText(x)));
+                tbResult.Select(0, 0);
             }
             catch (Exception ex) { Logger.Error(ex.Message); }
         }
