@@ -81,12 +81,13 @@ namespace LotusAPI.MV
         public Bitmap ToBitmap()
         {
             if (IsEmpty) throw new InvalidOperationException("Empty image");
-            var bmp = new Bitmap(Width, Height, PixelFormat.Format24bppRgb);
+            // 32 bits: Mono's PictureBox does not draw a 24-bit bitmap at its own size.
+            var bmp = new Bitmap(Width, Height, PixelFormat.Format32bppArgb);
             var bd = bmp.LockBits(new Rectangle(0, 0, Width, Height), ImageLockMode.WriteOnly, bmp.PixelFormat);
             var row = new byte[bd.Stride];
             for (int y = 0; y < Height; y++)
             {
-                for (int i = 0; i < Width * 3; i++) row[i] = Data[(y * Width + i / 3) * Channels + (Channels < 3 ? 0 : 2 - i % 3)];
+                for (int i = 0; i < Width * 4; i++) row[i] = i % 4 == 3 ? (byte)255 : Data[(y * Width + i / 4) * Channels + (Channels < 3 ? 0 : 2 - i % 4)];
                 Marshal.Copy(row, 0, bd.Scan0 + y * bd.Stride, row.Length);
             }
             bmp.UnlockBits(bd);

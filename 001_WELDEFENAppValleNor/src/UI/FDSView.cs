@@ -75,7 +75,10 @@ namespace WELDEFEN.App.ValleNor.UI
         {
             try
             {
-                Prog.Models = (List<CarModelConfig>)new ObjectListEditor_<CarModelConfig>().EditValue(null, null, Prog.Models);
+                var models = (List<CarModelConfig>)new ObjectListEditor_<CarModelConfig>().EditValue(null, null, Prog.Models);
+                // Cancel gives the same list back.
+                if (models == Prog.Models) return;
+                Prog.Models = models;
                 Prog.SaveModels();
                 // Reloading initializes the edited models (hole templates) against the scanner.
                 Prog.LoadModels();

@@ -117,6 +117,7 @@ namespace WELDEFEN.App.ValleNor.UI
                 _config.ROIs.ForEach(x => _list.Items.Add(x));
                 if (selected != null && _list.Items.Contains(selected)) _list.SelectedItem = selected;
                 _hint.Text = _pending == null ? "Drag a hole's ROI on the normal map." : "Drag the search region of the new hole.";
+                _grid.Refresh();
                 _picture.Invalidate();
             }
 
