@@ -124,18 +124,6 @@ namespace LotusAPI.Math
             (float)(this[1, 0] * v.X + this[1, 1] * v.Y + this[1, 2] * v.Z),
             (float)(this[2, 0] * v.X + this[2, 1] * v.Y + this[2, 2] * v.Z));
 
-        /// <summary>Inverse of a rigid transform (rotation and translation).</summary>
-        public Matrix44d InverseRigid()
-        {
-            var m = new Matrix44d();
-            for (int r = 0; r < 3; r++)
-            {
-                for (int c = 0; c < 3; c++) m[r, c] = this[c, r];
-                m[r, 3] = -(this[0, r] * this[0, 3] + this[1, r] * this[1, 3] + this[2, r] * this[2, 3]);
-            }
-            return m;
-        }
-
         public override string ToString() => string.Join("\n", Enumerable.Range(0, 4).Select(r => string.Join(", ", Enumerable.Range(0, 4).Select(c => this[r, c].ToString("0.000000")))));
     }
 

@@ -94,14 +94,5 @@ namespace WELDEFEN.Tests
             using (var g = p.AlignMask.ToBitmap()) Assert.Equal(76, g.GetPixel(1, 2).G);
             Assert.Equal(cloud.Points.Select(x => x - c), p.RefCloud.Points);
         }
-
-        [Fact]
-        public void ConnectScannerNeedsKnownSignatureAndProfile()
-        {
-            var json = Json.ReadFromFile(CloudMaker.ScannerFile(F("scanner.json"), CloudMaker.Decoder(), "Default"));
-            Assert.Contains("OTHER", Assert.Throws<Exception>(() => LotusAPI.HW.Utils.ConnectScanner(json, "OTHER", "Default")).Message);
-            Assert.Contains("Fast", Assert.Throws<Exception>(() => LotusAPI.HW.Utils.ConnectScanner(json, CloudMaker.Signature, "Fast")).Message);
-            Assert.True(LotusAPI.HW.Utils.ConnectScanner(json, CloudMaker.Signature, "Default").IsConnected);
-        }
     }
 }

@@ -48,7 +48,7 @@ namespace WELDEFEN.Tests
             try
             {
                 Assert.True(File.Exists(Global.DbFile));
-                Assert.NotNull(MyDB.Query);
+                Assert.Equal(0, MyDB.Query.GetLastRecords(1, null, null).Rows.Count);
                 Assert.True(File.Exists(Global.GeneralSettingFile));
                 var model = Assert.Single(Global.Models);
                 Assert.Equal("CAR", model.CarType);
