@@ -48,6 +48,15 @@ namespace WELDEFEN.Tests
                 Assert.True(Field<FlatExclusiveCheckedButton>(form, "btSETTINGS").Visible);
                 Assert.All(stations, x => Assert.True(x.Controls["panelCommands"].Enabled));
 
+                // The settings page needs permission; refused, the home page comes back.
+                var btSettings = Field<FlatExclusiveCheckedButton>(form, "btSETTINGS");
+                DialogUtils.Answer = false;
+                btSettings.Checked = true;
+                Assert.True(Field<FlatExclusiveCheckedButton>(form, "btHOME").Checked);
+                DialogUtils.Answer = true;
+                btSettings.Checked = true;
+                Assert.Equal(0, form.Controls.GetChildIndex(Field<FlatPanel>(form, "panelSETTINGS")));
+
                 // The one log view goes to the log page and back home.
                 var lv = Field<LogView>(form, "lv");
                 Field<FlatExclusiveCheckedButton>(form, "btLOG").PerformClick();
