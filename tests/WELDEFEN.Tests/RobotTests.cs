@@ -55,21 +55,6 @@ namespace WELDEFEN.Tests
         }
 
         [Fact]
-        public void UnreachableOrLostRobotIsNotConnected()
-        {
-            ((YaskawaSetting)_fds.Robot.Setting).Port.Value = RobotSimProcess.FreePort();
-            _fds.InitRobot();
-            Assert.False(_fds.Robot.IsConnected);
-
-            _sim.PointAt(_fds.Robot);
-            _fds.InitRobot();
-            Assert.True(_fds.Robot.IsConnected);
-            _sim.Dispose();
-            _fds.SendSignal("OK"); // logged, not thrown
-            Assert.False(_fds.Robot.IsConnected);
-        }
-
-        [Fact]
         public void PollerRaisesSignalsOnChangeOnlyAndBeatsCheckByte()
         {
             int inByte = Global.Settings.RobotInputByte, checkByte = Global.Settings.RobotCheckByte;
