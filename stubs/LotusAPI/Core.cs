@@ -93,7 +93,10 @@ namespace LotusAPI
                 {
                     if (p.Id == me) continue;
                     var cmd = File.Exists($"/proc/{p.Id}/cmdline") ? File.ReadAllText($"/proc/{p.Id}/cmdline").Split('\0') : new[] { p.MainModule.FileName };
-                    if (cmd.Any(a => Path.GetFileName(a) == exe)) return true;
+                    // The program a process runs is its own file or mono's first argument that is no option;
+                    // a shell or xvfb-run that starts the program only names it.
+                    var prog = Path.GetFileName(cmd[0]).StartsWith("mono") ? cmd.Skip(1).FirstOrDefault(a => !a.StartsWith("-")) : cmd[0];
+                    if (Path.GetFileName(prog ?? "") == exe) return true;
                 }
                 catch (Exception) { }
             }
