@@ -14,6 +14,8 @@ namespace WELDEFEN.App.ValleNor
         [STAThread]
         static void Main()
         {
+            // Log files go to the folder FormMain's log file watcher watches.
+            Logger.LogDirectory = Global.LogDir;
             // Allows only one instance, so two copies cannot poll the same robot signals.
             if (ThreadUtils.IsAppRunning())
             {

@@ -327,13 +327,14 @@ namespace LotusAPI.Dialogs
 
 namespace LotusAPI.Utils
 {
-    /// <summary>Raises LogFileChangedEvent, on a WinForms timer, when the newest *.log file in LogDirectory changes.</summary>
+    /// <summary>Raises LogFileChangedEvent, on a WinForms timer, when a new *.log file (the next day's) appears
+    /// in LogDirectory beside the one in use; lines written to a file do not raise it.</summary>
     public class LogFileWatcher : Component
     {
         public delegate void LogFileChangedEventHandler();
         public event LogFileChangedEventHandler LogFileChangedEvent;
         readonly Timer _timer = new Timer { Interval = 1000 };
-        string _last;
+        string[] _files = new string[0];
 
         public LogFileWatcher(IContainer container)
         {
@@ -346,28 +347,24 @@ namespace LotusAPI.Utils
 
         public void Start()
         {
-            _last = Newest();
+            _files = Files();
             _timer.Start();
         }
 
         void Check()
         {
-            var n = Newest();
-            if (n == null || n == _last) return;
-            _last = n;
-            LogFileChangedEvent?.Invoke();
+            var files = Files();
+            // The first file in an empty folder is the one in use, not a change.
+            bool changed = _files.Length > 0 && files.Except(_files).Any();
+            _files = files;
+            if (changed) LogFileChangedEvent?.Invoke();
         }
 
-        /// <summary>Name and time of the newest log file; null when there is none (or no folder).</summary>
-        string Newest()
+        /// <summary>The *.log files in LogDirectory; none when there is no folder.</summary>
+        string[] Files()
         {
-            try
-            {
-                if (!Directory.Exists(LogDirectory)) return null;
-                var f = new DirectoryInfo(LogDirectory).GetFiles("*.log").OrderByDescending(x => x.LastWriteTimeUtc).FirstOrDefault();
-                return f == null ? null : f.Name + "|" + f.LastWriteTimeUtc.Ticks;
-            }
-            catch (Exception) { return null; }
+            try { return Directory.Exists(LogDirectory) ? Directory.GetFiles(LogDirectory, "*.log") : new string[0]; }
+            catch (Exception) { return new string[0]; }
         }
 
         protected override void Dispose(bool disposing)

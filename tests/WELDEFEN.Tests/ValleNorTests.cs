@@ -33,6 +33,8 @@ namespace WELDEFEN.Tests
         [Fact]
         public void MainFormTogglesAutoAndMovesTheLogView()
         {
+            // As Program.Main, before the main window.
+            Logger.LogDirectory = Global.LogDir;
             using (var form = new FormMain())
             {
                 form.Show();
@@ -64,12 +66,14 @@ namespace WELDEFEN.Tests
                 Field<FlatExclusiveCheckedButton>(form, "btHOME").PerformClick();
                 Assert.Same(Field<FlatPanel>(form, "panelLogHolder"), lv.Parent);
 
-                // A new log file in the watched folder clears the view.
+                // A logged line lands in the watched folder and stays in the view; a new log file there clears it.
                 var watcher = Field<LotusAPI.Utils.LogFileWatcher>(form, "logFileWatcher");
                 watcher.Interval = 50;
                 Logger.Info("line");
-                PumpUntil(() => lv.Text.Contains("line"));
-                Directory.CreateDirectory(Global.LogDir);
+                Assert.Contains("line", File.ReadAllText(Global.LogDir + "/" + DateTime.Now.ToString("yyyyMMdd") + ".log"));
+                var end = DateTime.Now.AddMilliseconds(300);
+                PumpUntil(() => DateTime.Now > end);
+                Assert.Contains("line", lv.Text);
                 File.WriteAllText(Global.LogDir + "/new.log", "");
                 PumpUntil(() => lv.Text == "");
 
