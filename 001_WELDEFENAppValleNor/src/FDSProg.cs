@@ -362,9 +362,9 @@ namespace WELDEFEN.App.ValleNor
                     Debug("Optimizing camera bandwidth...");
                     LotusAPI.HW.Utils.OptimizeBandwidth(new CameraDevice[] { Scanner.Camera }, 9000, 10);
                     this.Info("Scanner connected!");
-                    // Models are re-initialized because the scanner instance or its settings have
-                    // changed.
-                    this.Models.ForEach(x => x.Init(Scanner));
+                    // Models are loaded again and initialized, because the scanner instance or its
+                    // settings have changed (and a manual connect finds none loaded yet).
+                    this.LoadModels();
                 }
             }
             catch (Exception ex)
@@ -439,7 +439,7 @@ namespace WELDEFEN.App.ValleNor
                 this.Robot.Disconnect();
 
                 Debug("Connecting to robot...");
-                var form = new FormObjectEditor(this.Robot.Setting);
+                using (var form = new FormObjectEditor(this.Robot.Setting))
                 if (form.ShowDialog() == DialogResult.OK)
                 {
                     this.Robot.Connect();
@@ -464,11 +464,11 @@ namespace WELDEFEN.App.ValleNor
                 this.Scanner.Disconnect();
 
                 this.Debug("Connecting scanner...");
-                var form = new FormAbeoscanConnect();
+                using (var form = new FormAbeoscanConnect())
                 if (form.ShowDialog() == DialogResult.OK)
                 {
                     // The scanner instance is replaced. Models still hold the old one until
-                    // LoadScannerSettings re-initializes them.
+                    // LoadScannerSettings loads them again.
                     this.Scanner = form.Scanner;
                     // The signature is stored so that the next automatic connect can find this
                     // device's section in the scanner settings file.
@@ -501,7 +501,7 @@ namespace WELDEFEN.App.ValleNor
             /// Comma-separated values with three decimals, for example
             /// "1.000,0.000,-2.500,0.000,0.000,0.000".
             /// </summary>
-            public override string ToString() => $"{this.X.ToString("0.000")},{this.Y.ToString("0.000")},{this.Z.ToString("0.000")},{this.Rx.ToString("0.000")},{this.Ry.ToString("0.000")},{this.Rz.ToString("0.000")}";
+            public override string ToString() => FormattableString.Invariant($"{this.X:0.000},{this.Y:0.000},{this.Z:0.000},{this.Rx:0.000},{this.Ry:0.000},{this.Rz:0.000}");
         }
 
         public class FDSSettings : SettingObject

@@ -29,7 +29,7 @@ namespace WELDEFEN.App.ValleNor
                 return "<Invalid>";
         }
         [JsonSkip]
-        public bool Trained => ModelFile != "" || ROIs.Count > 0;
+        public bool Trained => ModelFile != "" && ROIs.Count > 0;
 
         public void LoadModel()
         {
@@ -40,12 +40,13 @@ namespace WELDEFEN.App.ValleNor
             catch (Exception ex_)
             {
                 Logger.Error(ex_.Message);
+                throw;
             }
         }
 
         /// <summary>
-        /// Loads the model, then trains each ROI from it; one failing ROI stops the rest, and the
-        /// error is only logged.
+        /// Loads the model, then trains each ROI from it; a model that fails to load, or one failing
+        /// ROI, stops the rest, and the error is only logged.
         /// </summary>
         public void Init(AbeoScan scanner)
         {

@@ -60,6 +60,7 @@ namespace WELDEFEN.App.ValleNor
             if (_started)
             {
                 Logger.Info("[" + Name + "] started.");
+                return;
             }
             if (Robot == null) throw new Exception("[" + Name + "] Robot not set!");
             if (!Robot.IsConnected) throw new Exception("[" + Name + "] Robot not conected.");
@@ -121,6 +122,7 @@ namespace WELDEFEN.App.ValleNor
                       catch (Exception ex_)
                       {
                           Logger.Error(ex_.Message);
+                          await Task.Delay(PollInterval);
                       }
                   }
                   // Cleared only when the loop exits, which Stop waits on.

@@ -44,6 +44,9 @@ namespace WELDEFEN.Tests
             models = JsonUtils.Read<List<CarModelConfig>>(JsonUtils.ToJson(models));
             models[0].Init(scanner);
 
+            Assert.True(models[0].ScanPositions[0].HoleLocatorConfig.Trained);
+            // A model file without holes is not trained.
+            Assert.False(new MultiHoleLocatorConfig { ModelFile = model }.Trained);
             var hole = models[0].ScanPositions[0].HoleLocatorConfig.ROIs[0];
             Near(new Point3f(-20, 10, 300), hole.HolePosition.Point, 0.01);
             var found = hole.CalcHolePosition(scanner, scanner.Scan());

@@ -14,7 +14,7 @@ namespace WELDEFEN.Tests
     {
         readonly RobotSimProcess _sim = new RobotSimProcess();
         readonly FDSProg _fds = new FDSProg("T");
-        readonly int _interval = Global.Settings.RobotPollInterval;
+        readonly int _interval = Global.Settings.RobotPollInterval, _inByte = Global.Settings.RobotInputByte;
         int _passes;
 
         public RobotTests()
@@ -29,6 +29,7 @@ namespace WELDEFEN.Tests
             _fds.InputPoller.Stop();
             _fds.Robot.Disconnect();
             Global.Settings.RobotPollInterval.Value = _interval;
+            Global.Settings.RobotInputByte.Value = _inByte;
             _sim.Dispose();
         }
 
@@ -72,6 +73,8 @@ namespace WELDEFEN.Tests
             _sim.Send("P 1 2 3.5 4 5 6");
             _fds.InitRobot();
             _fds.SetupInputPoller();
+            // A second start while it runs adds no second loop.
+            p.Start();
             WaitPasses(8);
             _fds.SendSignal("OK");
             WaitPasses(8);
@@ -101,6 +104,13 @@ namespace WELDEFEN.Tests
             WaitPasses(14);
             Assert.Equal(beats, checks.Count);
             Assert.Equal(check, _sim.GetByte(checkByte));
+
+            // A failing read (the robot has no byte 300) still waits out the interval.
+            Global.Settings.RobotInputByte.Value = 300;
+            WaitPasses(1);
+            int passes = Volatile.Read(ref _passes);
+            Thread.Sleep(400);
+            Assert.InRange(Volatile.Read(ref _passes) - passes, 1, 40);
         }
     }
 }

@@ -85,6 +85,23 @@ namespace WELDEFEN.Tests
         }
 
         [Fact]
+        public void ManualScannerConnectLoadsTheModels()
+        {
+            var prog = new FDSProg("LH");
+            Directory.CreateDirectory(prog.MySettingDir);
+            File.WriteAllText(prog.ModelSettingFile, "[{\"Name\":\"MODEL0\"}]");
+            prog.Settings.ScannerSettingFile.Value = CloudMaker.ScannerFile("scanner.json", CloudMaker.Decoder(), "Default");
+            // As Init leaves it with auto-connect off: no scanner, no model.
+            prog.LoadModels();
+            Assert.Empty(prog.Models);
+            // The scanner the connect dialog hands back, then as ConnectScanner goes on.
+            prog.Scanner = LotusAPI.HW.Utils.ConnectScanner(Json.ReadFromFile("scanner.json"), CloudMaker.Signature, "Default");
+            prog.Settings.ScannerSignature.Value = prog.Scanner.Signature;
+            prog.LoadScannerSettings();
+            Assert.Equal("MODEL0", Assert.Single(prog.Models).Name);
+        }
+
+        [Fact]
         public void PoseFilesNeedThreeUserFramePosesAndOneScanPose()
         {
             string Poses(string file, int count)
