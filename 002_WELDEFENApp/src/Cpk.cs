@@ -51,11 +51,11 @@ namespace WELDEFEN.App
                             );
 
                     } else {
-                        // This is caught just below and logged, and the method then returns null.
+                        // This is caught just below, logged and passed on to CalcStats.
                         throw new Exception("Invalid sample unit [" + unit + "]");
                     }
 
-                } catch (Exception e) { Error(e.Message); }
+                } catch (Exception e) { Error(e.Message); throw; }
 
                 return null;
             }
@@ -97,9 +97,8 @@ namespace WELDEFEN.App
                     }
 
 
-                    // A null table from a failed query or unknown unit reaches this Rows check and
-                    // throws, so the user sees only the generic error dialog after the logged
-                    // message.
+                    // A failed query or unknown unit throws out of GetDataTable, so the user sees
+                    // its message in the error dialog.
                     DataTable dt_s = GetDataTable(car_type, point_id, sample_count, unit);
                     if(dt_s.Rows.Count == 0) {
                         throw new Exception("No result!");

@@ -46,10 +46,10 @@ namespace WELDEFEN.App
                     // Every line is terminated by a carriage return (0x0D).
                     builder.AppendByte(0x0D);
 
-                    // Write errors, including an unconnected port, are only logged; callers get no
-                    // signal of failure.
+                    // Write errors, including an unconnected port, are logged and passed on to the
+                    // caller.
                     _ports.Write(builder.Buffer.ToArray(), 0, builder.Buffer.Count);
-                } catch (Exception e) { Logger.Error(e.Message); }
+                } catch (Exception e) { Logger.Error(e.Message); throw; }
             }
 
             void Settings_PropertyChangedEvent(object sender, Settings.Property e) {

@@ -99,6 +99,8 @@ namespace WELDEFEN.Tests
                 machine.SendData("X");
                 Assert.Equal(new byte[] { (byte)'X', 0x0D }, pair2.Read(2));
                 machine.Disconnect();
+                // Sending without a connection fails to the caller.
+                Assert.Throws<Exception>(() => machine.SendData("Y"));
             }
         }
 
