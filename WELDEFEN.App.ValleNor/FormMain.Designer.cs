@@ -17,7 +17,7 @@ namespace WELDEFEN.App.ValleNor
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormMain));
-            this.panelDATABSE = new Abeo.Controls.FlatPanel();
+            this.panelDATABASE = new Abeo.Controls.FlatPanel();
             this.dbview = new LotusAPI.Data.SimpleDatabaseView();
             this.panelLHRH = new Abeo.Controls.FlatPanel();
             this.btRH = new Abeo.Controls.Roundable.RoundButton();
@@ -54,7 +54,7 @@ namespace WELDEFEN.App.ValleNor
             this.lv = new LotusAPI.Controls.LogView();
             this.fds_LH = new WELDEFEN.App.ValleNor.UI.FDSView();
             this.fds_RH = new WELDEFEN.App.ValleNor.UI.FDSView();
-            this.panelDATABSE.SuspendLayout();
+            this.panelDATABASE.SuspendLayout();
             this.panelLHRH.SuspendLayout();
             this.panelSETTINGS.SuspendLayout();
             this.flatSidePanel1.SuspendLayout();
@@ -72,19 +72,19 @@ namespace WELDEFEN.App.ValleNor
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
             this.SuspendLayout();
             // 
-            // panelDATABSE
+            // panelDATABASE
             // 
-            this.panelDATABSE.BackColor = System.Drawing.Color.Transparent;
-            this.panelDATABSE.Controls.Add(this.dbview);
-            this.panelDATABSE.Controls.Add(this.panelLHRH);
-            this.panelDATABSE.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.panelDATABSE.Font = new System.Drawing.Font("Segoe UI", 12F);
-            this.panelDATABSE.ForeColor = System.Drawing.Color.FromArgb(98, 123, 131);
-            this.panelDATABSE.Location = new System.Drawing.Point(0, 32);
-            this.panelDATABSE.Name = "panelDATABSE";
-            this.panelDATABSE.Padding = new System.Windows.Forms.Padding(0, 5, 0, 5);
-            this.panelDATABSE.Size = new System.Drawing.Size(1570, 811);
-            this.panelDATABSE.TabIndex = 1;
+            this.panelDATABASE.BackColor = System.Drawing.Color.Transparent;
+            this.panelDATABASE.Controls.Add(this.dbview);
+            this.panelDATABASE.Controls.Add(this.panelLHRH);
+            this.panelDATABASE.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panelDATABASE.Font = new System.Drawing.Font("Segoe UI", 12F);
+            this.panelDATABASE.ForeColor = System.Drawing.Color.FromArgb(98, 123, 131);
+            this.panelDATABASE.Location = new System.Drawing.Point(0, 32);
+            this.panelDATABASE.Name = "panelDATABASE";
+            this.panelDATABASE.Padding = new System.Windows.Forms.Padding(0, 5, 0, 5);
+            this.panelDATABASE.Size = new System.Drawing.Size(1570, 811);
+            this.panelDATABASE.TabIndex = 1;
             // 
             // dbview
             // 
@@ -650,7 +650,7 @@ namespace WELDEFEN.App.ValleNor
             this.btDatabase.BorderSize = 0;
             this.btDatabase.CheckedBackColor = System.Drawing.Color.FromArgb(0, 44, 55);
             this.btDatabase.CheckedForeColor = System.Drawing.Color.FromArgb(0, 43, 55);
-            this.btDatabase.ControlToBringToFront = this.panelDATABSE;
+            this.btDatabase.ControlToBringToFront = this.panelDATABASE;
             this.btDatabase.Dock = System.Windows.Forms.DockStyle.Left;
             this.btDatabase.FlatAppearance.BorderColor = System.Drawing.Color.FromArgb(85, 110, 118);
             this.btDatabase.FlatAppearance.BorderSize = 0;
@@ -833,7 +833,7 @@ namespace WELDEFEN.App.ValleNor
             this.ClientSize = new System.Drawing.Size(1570, 867);
             this.Controls.Add(this.panelHOME);
             this.Controls.Add(this.panelSETTINGS);
-            this.Controls.Add(this.panelDATABSE);
+            this.Controls.Add(this.panelDATABASE);
             this.Controls.Add(this.panelSTAT);
             this.Controls.Add(this.panelDASHBOARD);
             this.Controls.Add(this.panelLOG);
@@ -849,7 +849,7 @@ namespace WELDEFEN.App.ValleNor
             this.Text = "FormMain";
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FormMain_FormClosed);
             this.Load += new System.EventHandler(this.FormMain_Load);
-            this.panelDATABSE.ResumeLayout(false);
+            this.panelDATABASE.ResumeLayout(false);
             this.panelLHRH.ResumeLayout(false);
             this.panelSETTINGS.ResumeLayout(false);
             this.flatSidePanel1.ResumeLayout(false);

@@ -148,7 +148,7 @@ namespace WELDEFEN.App.ValleNor
 
         private void Fds_LH_ModelChangedEvent(CarModelConfig model)
         {
-            Action lambda = () =>
+            Action updateLabel = () =>
             {
                 try
                 {
@@ -162,9 +162,9 @@ namespace WELDEFEN.App.ValleNor
             // The model change may be raised off the UI thread. BeginInvoke queues the label
             // update and does not wait for it.
             if (InvokeRequired)
-                BeginInvoke((Delegate)lambda);
+                BeginInvoke(updateLabel);
             else
-                lambda();
+                updateLabel();
         }
 
         internal void GotoHome()
@@ -325,7 +325,7 @@ namespace WELDEFEN.App.ValleNor
                 {
                     // panelLHRH is one control, so adding it here takes it away from the database,
                     // dashboard or stat page it was on before.
-                    panelDATABSE.Controls.Add(panelLHRH);
+                    panelDATABASE.Controls.Add(panelLHRH);
                     // If LH is not checked, RH's query is used. InitGUI checks LH at startup, so
                     // the left station is shown first.
                     dbview.Query = btLH.Checked ? fds_LH.DB.Query : fds_RH.DB.Query;
@@ -430,7 +430,7 @@ namespace WELDEFEN.App.ValleNor
         private FlatExclusiveCheckedButton btDatabase;
 
         private FlatPanel panelDASHBOARD;
-        private FlatPanel panelDATABSE;
+        private FlatPanel panelDATABASE;
 
         private SimpleDatabaseView dbview;
         private SimpleDashboardView dashboard;

@@ -112,7 +112,7 @@ namespace WELDEFEN.App.ValleNor
 
                 // Percent of overlap samples that meet the scene, e.g. 160 of 200 gives 80, which
                 // still fails MinOverlap 80 because the test is strict.
-                overlap = ((double)(100 * result.CountOverlap(scene, OverlapSamples)) / (double)OverlapSamples.Length);
+                overlap = (double)(100 * result.CountOverlap(scene, OverlapSamples)) / OverlapSamples.Length;
             }
             catch (Exception ex_)
             {
