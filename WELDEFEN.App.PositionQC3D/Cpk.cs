@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using LotusAPI;
 
 using LotusAPI.Data;
-using isc = LotusAPI.Statistics.Stats;
+using Stats = LotusAPI.Statistics.Stats;
 
 using WINFORM = System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
@@ -56,8 +56,6 @@ namespace WELDEFEN.App
                     }
 
                 } catch (Exception e) { Error(e.Message); throw; }
-
-                return null;
             }
 
 
@@ -219,7 +217,7 @@ namespace WELDEFEN.App
 
                     // All statistics and the capability indices are computed from the same source
                     // values that were charted.
-                    var stat = isc.Compute(source.ToArray());
+                    var stat = Stats.Compute(source.ToArray());
                     Debug("STAT[" + dt_title + "]:\n" + stat.ToString());
 
                     DataTable dt_result = new DataTable();

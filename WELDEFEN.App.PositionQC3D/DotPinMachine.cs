@@ -21,7 +21,7 @@ namespace WELDEFEN.App
                 public Settings.Property_<bool> Debug { get; } = new Settings.Property_<bool>(false, "GENERAL", true);
             }
 
-            SerialPort _ports = new SerialPort();
+            SerialPort _port = new SerialPort();
 
             public DotPinMachine() {
                 Setting.PropertyChangedEvent += Settings_PropertyChangedEvent;
@@ -48,7 +48,7 @@ namespace WELDEFEN.App
 
                     // Write errors, including an unconnected port, are logged and passed on to the
                     // caller.
-                    _ports.Write(builder.Buffer.ToArray(), 0, builder.Buffer.Count);
+                    _port.Write(builder.Buffer.ToArray(), 0, builder.Buffer.Count);
                 } catch (Exception e) { Logger.Error(e.Message); throw; }
             }
 
@@ -62,7 +62,7 @@ namespace WELDEFEN.App
                 catch (Exception x) { Logger.Error(x.Message); }
             }
 
-            public bool IsConnected { get { return _ports.IsOpen; } }
+            public bool IsConnected { get { return _port.IsOpen; } }
 
             public bool Connect() {
                 try {
@@ -70,11 +70,11 @@ namespace WELDEFEN.App
                     // does not allow a port name change while it is open.
                     Disconnect();
 
-                    _ports.PortName = Setting.PortName;
-                    _ports.BaudRate = Setting.BaudRate;
-                    Logger.Info($"Connecting to dot pin machine [{_ports.PortName}@{_ports.BaudRate}] ...");
+                    _port.PortName = Setting.PortName;
+                    _port.BaudRate = Setting.BaudRate;
+                    Logger.Info($"Connecting to dot pin machine [{_port.PortName}@{_port.BaudRate}] ...");
 
-                    _ports.Open();
+                    _port.Open();
 
                     if (IsConnected) {
                         if (ConnectedEvent != null) { ConnectedEvent(); }
@@ -87,7 +87,7 @@ namespace WELDEFEN.App
             }
 
             public void Disconnect() {
-                if (_ports.IsOpen) { _ports.Close(); }
+                if (_port.IsOpen) { _port.Close(); }
                 // DisconnectedEvent fires on every call, even when the port was already closed, so
                 // each Connect raises it first.
                 if (DisconnectedEvent != null) { DisconnectedEvent(); }
