@@ -66,7 +66,7 @@ namespace WELDEFEN.Service.Watchdog
 
             // Backups are written beside the folder as Location_yyyyMMdd_HHmmss.zip, so they are
             // looked for there.
-            List<FileInfo> filelist = Directory.GetFiles(Path.GetDirectoryName(Path.GetFullPath(this.Location)), Path.GetFileName(this.Location) + "_*.zip").Select((Func<string, FileInfo>)(x => new FileInfo(x))).ToList<FileInfo>();
+            List<FileInfo> filelist = Directory.GetFiles(Path.GetDirectoryName(Path.GetFullPath(this.Location)), Path.GetFileName(this.Location) + "_*.zip").Select(x => new FileInfo(x)).ToList();
             if (filelist.Count > 0)
             {
                 // Sorts newest first by creation time, so index 0 is the latest archive.

@@ -15,15 +15,14 @@ namespace WELDEFEN.Service.Watchdog
 
         internal string GetSerializeString()
         {
-            return string.Format("{0},{1},{2},{3},{4},{5}", new object[]
-            {
+            return string.Format(
+                "{0},{1},{2},{3},{4},{5}",
                 this.Enabled,
                 this.Count,
                 this.Unit,
                 this.Policy,
                 this.CompareMode,
-                this.Location,
-            });
+                this.Location);
         }
 
         /// <summary>
@@ -110,7 +109,6 @@ namespace WELDEFEN.Service.Watchdog
         {
             List<FileInfo> filelist = Directory
                 .GetFiles(this.Location)
-                .ToList()
                 .Select(x => new FileInfo(x))
                 .ToList();
             switch (this.Unit)
@@ -176,7 +174,6 @@ namespace WELDEFEN.Service.Watchdog
         {
             List<DirectoryInfo> filelist = Directory
                 .GetDirectories(this.Location)
-                .ToList()
                 .Select(x => new DirectoryInfo(x))
                 .ToList();
             switch (this.Unit)
