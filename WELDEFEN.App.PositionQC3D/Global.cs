@@ -64,14 +64,14 @@ namespace WELDEFEN.App.PositionQC3D
 
         public static PinInfo GetDOPin(string name)
         {
-            var r = Plc.PinMap[PinFunc.DO, name];
+            var r = Plc.PinMap[PinFunc.OUTPUT, name];
             if (r == null) throw new Exception($"Failed to find DO pin with Name='{name}'");
             return r;
         }
 
         public static PinInfo GetDIPin(string name)
         {
-            var r = Plc.PinMap[PinFunc.DI, name];
+            var r = Plc.PinMap[PinFunc.INPUT, name];
             if (r == null) throw new Exception($"Failed to find DI pin with Name='{name}'");
             return r;
         }

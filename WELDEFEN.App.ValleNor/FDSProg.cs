@@ -195,7 +195,7 @@ namespace WELDEFEN.App.ValleNor
             try
             {
                 Logger.Info($"Sending signal: [{signame}]...");
-                var p = Pins[PinFunc.Output, signame];
+                var p = Pins[PinFunc.OUTPUT, signame];
                 if (p == null) throw new Exception($"Could not find signal [{signame}]");
 
                 // The pin index of the named output is written as a whole byte value to the

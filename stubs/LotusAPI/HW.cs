@@ -10,8 +10,8 @@ using LotusAPI.MV;
 
 namespace LotusAPI.HW
 {
-    /// <summary>The vendor's code uses several names for the two directions; each has one value.</summary>
-    public enum PinFunc { INPUT = 0, DI = 0, OUTPUT = 1, Output = 1, DO = 1 }
+    /// <summary>A pin's direction.</summary>
+    public enum PinFunc { INPUT, OUTPUT }
 
     public class PinInfo
     {
